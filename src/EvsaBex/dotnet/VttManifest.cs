@@ -185,9 +185,9 @@ namespace Vector.CANalyzer.Miscellaneous
 
             string result = absolutePath.Substring(baseDir.Length);
 
-            if(!result.StartsWith("\\"))
+            if(!result.StartsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                result = "\\" + result;
+                result = Path.DirectorySeparatorChar + result;
             }
 
             result = "." + result;
