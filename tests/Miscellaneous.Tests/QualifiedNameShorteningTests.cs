@@ -30,6 +30,13 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
             return (int)Math.Ceiling(g.MeasureString(text, font).Width);
         }
 
+        void AssertCutToFit(string start, string end, int width, string result)
+        {
+            Assert.StartsWith(start, result);
+            Assert.EndsWith(end, result);
+            Assert.True(Width(result) <= width, result);
+        }
+
         [Fact]
         public void NamesThatFitComeBackUnchanged()
         {
@@ -42,11 +49,8 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
         public void QualifiedNameIsCutInItsPathWhileTheMessageNameFits()
         {
             int width = Width("..." + MessageName) + Width("PowertrainBus");
-            string result = QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromLeft);
-
-            Assert.StartsWith("Pow", result);
-            Assert.EndsWith("..." + MessageName, result);
-            Assert.True(Width(result) <= width, result);
+            AssertCutToFit("Pow", "..." + MessageName, width,
+                QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromLeft));
         }
 
         [Fact]
@@ -54,15 +58,8 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
         {
             int width = Width("...EngineStatus");
 
-            string left = QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromLeft);
-            Assert.StartsWith("...", left);
-            Assert.EndsWith("Message", left);
-            Assert.True(Width(left) <= width, left);
-
-            string right = QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromRight);
-            Assert.StartsWith("...Engine", right);
-            Assert.EndsWith("...", right);
-            Assert.True(Width(right) <= width, right);
+            AssertCutToFit("...", "Message", width, QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromLeft));
+            AssertCutToFit("...Engine", "...", width, QualifiedNameShortening.ShortenQualifiedMessageName(QualifiedName, g, font, width, ShorteningDirection.ShortenFromRight));
         }
 
         [Fact]
@@ -70,15 +67,8 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
         {
             int width = Width("EngineStatus");
 
-            string left = QualifiedNameShortening.ShortenMessageName(MessageName, g, font, width, ShorteningDirection.ShortenFromLeft);
-            Assert.StartsWith("...", left);
-            Assert.EndsWith("Message", left);
-            Assert.True(Width(left) <= width, left);
-
-            string right = QualifiedNameShortening.ShortenMessageName(MessageName, g, font, width, ShorteningDirection.ShortenFromRight);
-            Assert.StartsWith("Engine", right);
-            Assert.EndsWith("...", right);
-            Assert.True(Width(right) <= width, right);
+            AssertCutToFit("...", "Message", width, QualifiedNameShortening.ShortenMessageName(MessageName, g, font, width, ShorteningDirection.ShortenFromLeft));
+            AssertCutToFit("Engine", "...", width, QualifiedNameShortening.ShortenMessageName(MessageName, g, font, width, ShorteningDirection.ShortenFromRight));
         }
     }
 }
