@@ -66,9 +66,10 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
         public void AutoTimeWritesTheRemainingSecondsIntoTheSecondMessage()
         {
             dialog.AutoTime = true;
-            dialog.Message2 = "{0} s left";
             DateTime before = DateTime.Now;
             dialog.Start();
+            Assert.Equal(string.Empty, SecondMessage);
+            dialog.Message2 = "{0} s left";
             Thread.Sleep(1000);
 
             dialog.ReportProgress(25, "not shown");

@@ -24,14 +24,19 @@ namespace Vector.CANalyzer.Miscellaneous.Tests
         {
             string inside = Path.Combine(dir, "sut", "a.dll");
             string outside = Path.Combine(Path.GetTempPath(), "b.dll");
+            string sibling = Path.Combine(dir + "-old", "c.dll");
             string communication = Path.Combine(dir, "comm.vCODM");
             string manifestPath = Path.Combine(dir, "target.vttsut");
-            var sutDlls = new List<string> { inside, outside, Path.Combine(dir, "notes.txt"), " " };
+            var sutDlls = new List<string> { inside, outside, sibling, Path.Combine(dir, "notes.txt"), " " };
 
             Assert.True(new VttManifest(dir, sutDlls, communication).Serialize(manifestPath));
-            VttManifest manifest = VttManifest.Deserialize(manifestPath);
+            VttManifest manifest;
+            using (File.OpenRead(manifestPath)) // another reader that lets others only read
+            {
+                manifest = VttManifest.Deserialize(manifestPath);
+            }
 
-            Assert.Equal(new[] { inside, outside }, manifest.SutDllPaths);
+            Assert.Equal(new[] { inside, outside, sibling }, manifest.SutDllPaths);
             Assert.Equal(communication, manifest.CommunicationFilePath);
             string written = File.ReadAllText(manifestPath);
             char separator = Path.DirectorySeparatorChar;

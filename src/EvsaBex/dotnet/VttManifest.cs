@@ -152,7 +152,7 @@ namespace Vector.CANalyzer.Miscellaneous
             try
             {
                 // Create a filestream connection to the specified file
-                using (var fsIn = new FileStream(manifestFilePath, FileMode.Open))
+                using (var fsIn = new FileStream(manifestFilePath, FileMode.Open, FileAccess.Read))
                 // Create an XML reader for this file.
                 using (XmlReader reader = XmlReader.Create(fsIn, new XmlReaderSettings()))
                 {
@@ -178,7 +178,7 @@ namespace Vector.CANalyzer.Miscellaneous
                 return string.Empty;
             }
 
-            if (!absolutePath.StartsWith(baseDir))
+            if (!absolutePath.StartsWith(baseDir.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
             {
                 return absolutePath;
             }

@@ -126,7 +126,7 @@ namespace Vector.CANalyzer.Miscellaneous
 
         DateTime mStartTime;
         bool canceled;
-        string timeMsg;
+        string timeMsg = string.Empty;
 
         #endregion // Members
     }
