@@ -71,8 +71,8 @@ namespace Vector.CANalyzer.Miscellaneous
             // Determine elapsed and estimated time
             TimeSpan elapsedTime = DateTime.Now - mStartTime;
             TimeSpan remainingTime = (percent > 0) ?
-                TimeSpan.FromTicks((long)((float)elapsedTime.Ticks / (float)percent * (100 - percent))) :
-                TimeSpan.FromTicks(0);
+                TimeSpan.FromTicks((long)((float)elapsedTime.Ticks / percent * (100 - percent))) :
+                TimeSpan.Zero;
 
             // Stop report if user requested cancelation
             if (canceled) return true;
@@ -108,7 +108,7 @@ namespace Vector.CANalyzer.Miscellaneous
         {
             InitializeComponent();
 
-            StartDelay = TimeSpan.FromTicks(0);
+            StartDelay = TimeSpan.Zero;
             MinimumDisplayPeriod = TimeSpan.FromSeconds(2);
             AutoTime = false;
             Message2 = string.Empty;
