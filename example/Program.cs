@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using Vector.CANalyzer.Miscellaneous;
 
 namespace Vector.CANalyzer.Miscellaneous.Example
 {

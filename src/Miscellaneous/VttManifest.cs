@@ -207,9 +207,7 @@ namespace Vector.CANalyzer.Miscellaneous
                 return string.Empty;
             }
 
-            string combined = Path.Combine(baseDir, relativePath);
-            string fullPath = Path.GetFullPath(combined);
-            return fullPath;
+            return Path.GetFullPath(Path.Combine(baseDir, relativePath));
         }
     }
 }
